@@ -53,6 +53,7 @@ namespace XtracTorq
 			nextButton.Click += (sender, e) =>
 			{
 				Form2 page2 = new Form2();
+				page2.FormClosed += (s, args) => this.Close();
 				page2.Show();
 				this.Hide();
 			};

@@ -49,6 +49,7 @@ namespace XtracTorq
 			buttonPage3.Click += (sender, e) =>
 			{
 				Form3 page3 = new Form3();
+				page3.FormClosed += (s, args) => this.Close();
 				page3.Show();
 				this.Hide();
 			};

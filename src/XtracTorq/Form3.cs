@@ -195,7 +195,7 @@ namespace XtracTorq
 
         private void AppendOutput(string text)
         {
-            if (text != null)
+            if (text != null && IsHandleCreated)
             {
                 this.Invoke(new Action(() =>
                 {
@@ -207,6 +207,7 @@ namespace XtracTorq
         private void nextPageButton_Click(object sender, EventArgs e)
         {
             Form4 nextForm = new Form4();
+            nextForm.FormClosed += (s, args) => this.Close();
             nextForm.Show();
             this.Hide();
         }

@@ -100,6 +100,12 @@ namespace XtracTorq.Tests
 		public void SystemArtifactNamesTheMachine()
 		{
 			Assert.Contains("Machine name: " + Environment.MachineName, Collect("System Artifact", " processes running."));
+
+			// Closing the screen while the collector still prints must not crash the program.
+			var closed = Show<Form3>();
+			Click(closed, "System Artifact");
+			closed.Close();
+			System.Threading.Thread.Sleep(5000);
 		}
 
 		[Fact]
@@ -132,8 +138,11 @@ namespace XtracTorq.Tests
 		{
 			var from = Show<TFrom>();
 			Click(from, button);
-			Assert.True(Application.OpenForms.OfType<TTo>().Single().Visible);
+			var to = Application.OpenForms.OfType<TTo>().Single();
+			Assert.True(to.Visible);
 			Assert.False(from.Visible);
+			to.Close();
+			Assert.True(from.IsDisposed);
 		}
 
 		// Clicks a collection button and pumps messages until the collector's output ends with its closing line.
