@@ -5,7 +5,6 @@ namespace XtracTorq.Properties
 	using System.Diagnostics;
 	using System.Globalization;
 	using System.Resources;
-	using global::XtracTorq.Properties;
 
 	[DebuggerNonUserCode]
 	[GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
@@ -26,8 +25,7 @@ namespace XtracTorq.Properties
 			{
 				if (resourceMan == null)
 				{
-					var temp = new ResourceManager("XtracTorq.Properties.Resources", typeof(Resources).Assembly);
-					resourceMan = temp;
+					resourceMan = new ResourceManager("XtracTorq.Properties.Resources", typeof(Resources).Assembly);
 				}
 				return resourceMan;
 			}
