@@ -50,7 +50,7 @@ namespace XtracTorq
             int buttonWidth = 200;
             int buttonHeight = 50;
             int spacing = 20;
-            int rightMargin = 50;
+            int leftMargin = 50;
             int yOffset = 50;
 
             // Browser Artifact Button
@@ -62,7 +62,7 @@ namespace XtracTorq
                 BackColor = buttonColor,
                 ForeColor = buttonTextColor,
                 FlatStyle = FlatStyle.Flat,
-                Location = new Point(rightMargin, yOffset)
+                Location = new Point(leftMargin, yOffset)
             };
 
             // Network Artifact Button
@@ -74,7 +74,7 @@ namespace XtracTorq
                 BackColor = buttonColor,
                 ForeColor = buttonTextColor,
                 FlatStyle = FlatStyle.Flat,
-                Location = new Point(rightMargin + (buttonWidth + spacing), yOffset)
+                Location = new Point(leftMargin + (buttonWidth + spacing), yOffset)
             };
 
             // System Artifact Button
@@ -86,7 +86,7 @@ namespace XtracTorq
                 BackColor = buttonColor,
                 ForeColor = buttonTextColor,
                 FlatStyle = FlatStyle.Flat,
-                Location = new Point(rightMargin + 2 * (buttonWidth + spacing), yOffset)
+                Location = new Point(leftMargin + 2 * (buttonWidth + spacing), yOffset)
             };
 
             // Complete Artifact Button
@@ -98,7 +98,7 @@ namespace XtracTorq
                 BackColor = buttonColor,
                 ForeColor = buttonTextColor,
                 FlatStyle = FlatStyle.Flat,
-                Location = new Point(rightMargin + 3 * (buttonWidth + spacing), yOffset)
+                Location = new Point(leftMargin + 3 * (buttonWidth + spacing), yOffset)
             };
 
             // Next Page Button
@@ -110,7 +110,7 @@ namespace XtracTorq
                 BackColor = buttonColor,
                 ForeColor = buttonTextColor,
                 FlatStyle = FlatStyle.Flat,
-                Location = new Point(rightMargin + 4 * (buttonWidth + spacing), yOffset)
+                Location = new Point(leftMargin + 4 * (buttonWidth + spacing), yOffset)
             };
 
             // Add Borders
@@ -134,7 +134,7 @@ namespace XtracTorq
                 Font = new Font("Consolas", 12),
                 BackColor = Color.Black,
                 ForeColor = Color.White,
-                Location = new Point(50, yOffset + buttonHeight + 30),
+                Location = new Point(leftMargin, yOffset + buttonHeight + 30),
                 Size = new Size(this.ClientSize.Width - 100, this.ClientSize.Height - yOffset - buttonHeight - 80),
                 Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right
             };
