@@ -1,9 +1,7 @@
 namespace XtracTorq
 {
-	using System.CodeDom.Compiler;
 	using System.ComponentModel;
 	using System.Drawing;
-	using System.Resources;
 	using System.Windows.Forms;
 
 	public class Form2 : Form
